@@ -1,0 +1,37 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class DontDestroyGO : MonoBehaviour
+{
+
+    public string id;
+    /// <summary>
+    /// Static, so the registered ids outlive scene loads.
+    /// </summary>
+    static List<string> itemLists;
+    // Use this for initialization
+    void Awake()
+    {
+
+
+        if (itemLists  == null) {
+            itemLists = new List<string>();
+	}
+
+        // A later object whose id is already registered destroys itself, so the first one is kept
+        // across loads.
+        if (itemLists.IndexOf(id) != -1)
+        {
+            Destroy(this.gameObject);
+
+        }
+
+    }
+    void Start()
+    {
+        // The id is registered in Start, after the Awake check has run.
+        itemLists.Add(id);
+        DontDestroyOnLoad(this.gameObject);
+    }
+
+}

@@ -1,0 +1,106 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+namespace GameGUI{
+    public class SettingsPanel : MonoBehaviour {
+
+        [Header("Audio:")]
+        public AudioSource backgroundSound;
+        public AudioSource btnClick;
+        public AudioSource[] airplanes;
+        public AudioSource alerts;
+
+        [Header("Music:")]
+        public Toggle musicToggle;
+        public Slider musicSlider;
+        public GameObject musicTextOn;
+        public GameObject musicTextOff;
+        /// <summary>
+        /// Static, so other scripts can read the effect volume through SoundVolume. It stays 0
+        /// until OnSoundSlider first runs.
+        /// </summary>
+        private static float soundVolume;
+
+        [Header("Sound:")]
+        public Toggle soundToggle;
+        public Slider soundSlider;
+        public GameObject soundTextOn;
+        public GameObject soundTextOff;
+        public static float SoundVolume { get { return soundVolume; } }
+
+        /// <summary>
+        /// GlobalParameters.IsPopup is true only while this panel is active.
+        /// </summary>
+        public void OnEnable(){
+            GlobalParameters.IsPopup = true;
+        }
+
+        public void OnDisable(){
+            GlobalParameters.IsPopup = false;
+        }
+
+        /// <summary>
+        /// Escape acts the same as the resume button.
+        /// </summary>
+        void Update() {
+            if (Input.GetKeyDown(KeyCode.Escape)){
+                OnResumeBtn();
+            }
+        }
+
+        /// <summary>
+        /// Toggle and slider drive each other: the toggle sets the slider to 0 or 1, and the slider
+        /// sets the toggle. Assigning isOn or value with the value already held raises no event in
+        /// Unity UI, so this does not loop.
+        /// </summary>
+        public void OnMusicToggle(bool _value) {
+            musicTextOff.SetActive(!_value);
+            musicTextOn.SetActive(_value);
+            musicSlider.value = _value ? 1 : 0;
+        }
+        
+        public void OnMusicSlider(float _value) {
+            if (_value == 0){
+                musicToggle.isOn = false;
+            }
+            else{
+                musicToggle.isOn = true;
+            }
+            backgroundSound.volume = _value;
+        }
+
+        public void OnSoundToggle(bool _value) {
+            soundTextOff.SetActive(!_value);
+            soundTextOn.SetActive(_value);
+            soundSlider.value = _value ? 1 : 0;
+        }
+
+        /// <summary>
+        /// One slider sets the volume of every effect source and the static SoundVolume. Music is
+        /// controlled separately.
+        /// </summary>
+        public void OnSoundSlider(float _value) {
+            if (_value == 0){
+                soundToggle.isOn = false;
+            }
+            else{
+                soundToggle.isOn = true;
+            }
+            soundVolume = _value;
+            btnClick.volume = _value;
+            foreach (AudioSource go in airplanes){
+                go.volume = _value;
+            }
+            alerts.volume = _value;
+        }
+
+        public void OnResumeBtn() {
+            gameObject.SetActive(false);
+        }
+
+        public void OnMainMenuBtn() {
+            SceneManager.LoadScene("MainMenu");
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace UnityEngine.UI.Extensions.Tweens
+{
+    /// <summary>
+    /// Internal, so only this assembly can implement it.
+    /// </summary>
+    internal interface ITweenValue
+    {
+        void TweenValue(float floatPercentage);
+
+        bool ignoreTimeScale { get; }
+
+        float duration { get; }
+
+        bool ValidTarget();
+
+        void Finished();
+    }
+}
