@@ -77,28 +77,31 @@ namespace UnityEngine
             if (_b is MonoBehaviour m && !_b.gameObject.activeInHierarchy) Coroutines.StopAll(m);
         }
 
-        static IEnumerable<MonoBehaviour> Running()
+        /// <summary>Enabled behaviours of active objects: the scripts, and the engine's own that play over time.</summary>
+        static IEnumerable<Behaviour> Running()
         {
             foreach (GameObject go in sObjects.ToArray())
             {
                 if (!go.activeInHierarchy) continue;
                 foreach (Component c in go.mComponents.ToArray())
-                    if (c is MonoBehaviour m && m.enabled && !m.mDestroyed && m.gameObject.activeInHierarchy) yield return m;
+                    if (c is Behaviour b && b.enabled && !b.mDestroyed && b.gameObject.activeInHierarchy) yield return b;
             }
         }
+
+        static bool Started(Behaviour _b) { return !(_b is MonoBehaviour m) || m.mStarted; }
 
         /// <summary>One frame: input events, Start, Update, coroutines, LateUpdate, physics and visibility, end of frame.</summary>
         internal static void Frame()
         {
             sFrame++;
             EventSystems.EventSystem.ProcessPointer();
-            foreach (MonoBehaviour m in Running().ToList())
-                if (!m.mStarted) { m.mStarted = true; Send(m, "Start"); }
-            foreach (MonoBehaviour m in Running().ToList())
-                if (m.mStarted) Send(m, "Update");
+            foreach (Behaviour b in Running().ToList())
+                if (b is MonoBehaviour m && !m.mStarted) { m.mStarted = true; Send(m, "Start"); }
+            foreach (Behaviour b in Running().ToList())
+                if (Started(b)) Send(b, "Update");
             Coroutines.Tick();
-            foreach (MonoBehaviour m in Running().ToList())
-                if (m.mStarted) Send(m, "LateUpdate");
+            foreach (Behaviour b in Running().ToList())
+                if (Started(b)) Send(b, "LateUpdate");
             AudioSource.Tick();
             Physics.Tick();
             Renderer.Tick();

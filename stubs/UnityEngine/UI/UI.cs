@@ -24,7 +24,11 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        internal override string Info() { return "sprite " + (sprite != null ? sprite.name : "none") + (enabled ? "" : " (hidden)"); }
+        internal override string Info()
+        {
+            string info = (sprite != null ? "sprite " + sprite.name : "") + (enabled ? "" : " (hidden)");
+            return info.Length > 0 ? info.Trim() : null;
+        }
     }
 
     public class RawImage : Graphic { }
