@@ -18,13 +18,13 @@ public class CustomizeModelSub : MonoBehaviour {
 
 		currentValue = defaultModel.DeepCopy();
 
-		// The saved string supplies one character per slot, in hair, shirt, pants order.
+		// The saved string supplies one digit per slot, in hair, shirt, pants order.
 		if ( LoadManager.HasSavedData() ) {
 			string avatar = LoadManager.LoadAvatar();
 
-			currentValue[ 0 ] = avatar[ 0 ];
-			currentValue[ 1 ] = avatar[ 1 ];
-			currentValue[ 2 ] = avatar[ 2 ];
+			currentValue[ 0 ] = avatar[ 0 ] - '0';
+			currentValue[ 1 ] = avatar[ 1 ] - '0';
+			currentValue[ 2 ] = avatar[ 2 ] - '0';
 		} else {
 			// With no saved data, the defaults are saved first.
 			LoadManager.SaveAvatar( currentValue[ 0 ].ToString() + currentValue[ 1 ] + currentValue[ 2 ] );

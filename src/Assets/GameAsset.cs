@@ -173,15 +173,16 @@ namespace Assets {
                 ShouldReset = false;
             }
 
-            // These use the pollution and employment from before the recalculation below, so the
-            // values from the previous call or from the Inspector are added.
-            sTotalPollution += mPollution;
+            // Employment is the value set by InitAssetProps for the level at that time.
             sCurrentEmployment += mEmployment;
 
             mMaintenance = mUpgradesCosts[mLevel] * sMaintenanceFactor;
 			mHappiness = mPeople [mLevel] * sHappinessFactor;
 			mCriminality = mPeople[mLevel] * sCrimeFactor;
 			mPollution = mPeople[mLevel] * sPollutionFactor;
+
+            // Each building adds the pollution of its current level.
+            sTotalPollution += mPollution;
 
             // DomainIncome and DomainExpense write straight into the shared Budget fields for this
             // domain.
@@ -190,6 +191,20 @@ namespace Assets {
 		}
 
 		public static float TotalPopulation { get { return sTotalPopulation; } }
+
+		public static float TotalPollution { get { return sTotalPollution; } }
+
+		public static float PollutionReduction { get { return sPollutionReduction; } }
+
+		public static float TotalHappiness { get { return sTotalHappiness; } }
+
+		public static float TotalUnhappiness { get { return sTotalUnhappiness; } }
+
+		public static float TotalCriminality { get { return sTotalCriminality; } }
+
+		public static float CurrentCriminality { get { return sCurrentCriminality; } }
+
+		public static float CurrentEmployment { get { return sCurrentEmployment; } }
 
 		public static float TotalEmployment { get { return sTotalEmployment; } }
 
@@ -352,13 +367,13 @@ namespace Assets {
 
 		/// <summary>
 		/// A special alert, once paid, also upgrades the building one level, mirroring
-		/// UpgradeBuilding but funded from the reserve.
+		/// UpgradeBuilding but funded from the reserve at the next level's price that the offer shows.
 		/// </summary>
 		protected void FixSpecialAlert()
 		{
 			CloseCanvasAlert ();
 
-			if (Budget.getInstance ().TryDoExpense (Budget.Domain.EMERGENCY, mMaintenance)) {
+			if (Budget.getInstance ().TryDoExpense (Budget.Domain.EMERGENCY, mUpgradesCosts [mLevel + 1])) {
                 mLevel++;
 
                 mMaintenance = mUpgradesCosts[mLevel] * sMaintenanceFactor;

@@ -14,11 +14,13 @@ namespace Assets {
         public override void DoMaintenance()
         {
 			base.DoMaintenance();
-			// An unpaid polluter grows its own pollution by a factor chosen by the global level.
-			// The statement subtracts the old value plus the new one from the total.
+			// An unpaid polluter grows its own pollution by a factor chosen by the global level,
+			// and the total rises by that growth.
 			if (mIsAlertOn)
 			{
-				sTotalPollution -= mPollution + (mPollution *= mPolutionMultiplier[(int)GlobalParameters.sLevel]);
+				sTotalPollution -= mPollution;
+				mPollution *= mPolutionMultiplier[(int)GlobalParameters.sLevel];
+				sTotalPollution += mPollution;
 			}
         }
     }	
