@@ -8,6 +8,7 @@ public static class Program
         Player.Game.AddLayer("NavMesh", 8);
         Player.Game.Register("MainMenu", MainMenuScene.Build);
         Player.Game.Register("City", CityScene.Build);
+        Player.Game.Register("UIExtensions", UIExtensionsScene.Build);
         Player.Game.Run(Console.In, Console.Out, _args.Length > 0 ? _args[0] : "MainMenu");
     }
 }
