@@ -119,7 +119,7 @@ namespace UnityEngine
                 double m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
                 double m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
                 double ex, ey, ez;
-                if (Math.Abs(m12) < 0.9999999)
+                if (Math.Abs(m12) < 0.99999) // a float quaternion misses +/-1 by ~1e-7 at +/-90 degrees
                 {
                     ex = Math.Asin(-m12);
                     ey = Math.Atan2(m02, m22);
