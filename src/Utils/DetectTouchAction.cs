@@ -83,9 +83,7 @@ namespace Utils
         /// Note: !!! All angels are float type!
         public static void CalculateRoatationAndTilt()
         {
-            // Turn values are cleared each call, but sTiltAngle is not, so it keeps its last value
-            // until a qualifying two-finger move changes it.
-            sTurnAngle = sTurnAngleDelta = 0;
+            sTurnAngle = sTurnAngleDelta = sTiltAngle = 0;
 
             if (Input.touchCount == 2)
             {
@@ -104,8 +102,8 @@ namespace Utils
                         && Mathf.Abs(pointerTouch1.position.x - lastFrame0.x) < MAX_TILT_X_ERROR
                         && Mathf.Abs(pointerTouch2.position.x - lastFrame1.x) < MAX_TILT_X_ERROR)
                     {
-                        // Fingers moving in opposite vertical directions leave sTiltAngle
-                        // unchanged; a match sets it to +3 or -3.
+                        // Fingers moving in opposite vertical directions leave sTiltAngle at 0;
+                        // a match sets it to +3 or -3.
                         if (Mathf.Sign(pointerTouch1.position.y - lastFrame0.y) == Mathf.Sign(pointerTouch2.position.y - lastFrame1.y))
                         {
                             sTiltAngle = Mathf.Sign(pointerTouch1.position.y - lastFrame0.y) * TILT_RATIO;
