@@ -84,7 +84,9 @@ public static partial class CityScene
         alertPrefab.transform.localPosition = new Vector3(0, 20, 0);
         Set(alertPrefab.GetComponent<BoxCollider>(), Vector3.zero, new Vector3(8, 8, 8));
         GameObject buildAnimation = Player.Game.Prefab("BuildAnimation", typeof(Animation));
-        buildAnimation.GetComponent<Animation>().AddClip(new AnimationClip { name = "Build", length = 14 }, "Build");
+        AnimationClip build = new AnimationClip { name = "Build", length = 14 };
+        buildAnimation.GetComponent<Animation>().AddClip(build, "Build");
+        buildAnimation.GetComponent<Animation>().clip = build;
         GameObject buildMovie = Player.Game.Prefab("BuildMovie", typeof(VideoPlayer));
         buildMovie.transform.localPosition = new Vector3(0, -1, 0);
         buildMovie.GetComponent<VideoPlayer>().clip = new VideoClip("BuildMovie", 14);

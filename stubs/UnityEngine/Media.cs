@@ -65,6 +65,11 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         List<AnimationState> mStates = new List<AnimationState>();
+        /// <summary>The default clip, played on enable when playAutomatically is on (as in Unity).</summary>
+        public AnimationClip clip;
+        public bool playAutomatically = true;
+
+        void OnEnable() { if (playAutomatically && clip != null) Play(clip.name); }
 
         public void AddClip(AnimationClip _clip, string _name)
         {
@@ -120,6 +125,10 @@ namespace UnityEngine.Video
         public double time;
         public bool isPrepared { get; private set; }
         public bool isPlaying { get; private set; }
+        /// <summary>Plays the clip when the player wakes (as in Unity).</summary>
+        public bool playOnAwake = true;
+
+        void Awake() { if (playOnAwake) Play(); }
 
         public void Prepare() { isPrepared = clip != null; }
         public void Play() { if (clip != null) { isPrepared = true; isPlaying = true; } }
