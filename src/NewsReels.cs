@@ -43,6 +43,12 @@ public class NewsReels : MonoBehaviour {
 	public void Init() {
 		Instance = this;
 
+		// A second Init (the city set up again for a new year) gives the shown elements back to
+		// their pools first.
+		if ( activeMono != null )
+			foreach ( NewsReels_TextElem mono in activeMono )
+				mono.gameObject.SetActive( false );
+
 		// The comparer never reports "greater", so each new key goes to the front of the list;
 		// Update moves the shown story to the back.
 		stories = new SortedList<int, NewsReels_Data>( new NewAtEnd() );
@@ -126,8 +132,11 @@ public class NewsReels : MonoBehaviour {
 	}
 
 	public void RemoveStory( int _instanceId ) {
-		if ( stories.ContainsKey( _instanceId ) )
-			stories.Remove( _instanceId );
+		// The comparer keeps only the insertion order, so its binary search (ContainsKey, Remove)
+		// misses most keys; the key is looked for one by one.
+		int index = new List<int>( stories.Keys ).IndexOf( _instanceId );
+		if ( index >= 0 )
+			stories.RemoveAt( index );
 
 		// Below two stories a filler is added back.
 		if ( stories.Count < 2 )
