@@ -568,6 +568,8 @@ namespace Assets {
                 }
 
                 string translationTerm = selectedAlert.GetComponent<I2.Loc.Localize>().Term;
+                // Each recalculation raises the alert again, so its previous story is replaced.
+                NewsReels.Instance.RemoveStory(mNewsStoryId);
                 mNewsStoryId = NewsReels.Instance.AddStory(translationTerm, transform);
                 mInstantiatedAlert.SetActive(true);
             }
