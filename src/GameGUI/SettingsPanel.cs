@@ -17,10 +17,10 @@ namespace GameGUI{
         public GameObject musicTextOn;
         public GameObject musicTextOff;
         /// <summary>
-        /// Static, so other scripts can read the effect volume through SoundVolume. It stays 0
-        /// until OnSoundSlider first runs.
+        /// Static, so other scripts can read the effect volume through SoundVolume. It starts at
+        /// full volume, as the sound slider does, until OnSoundSlider first runs.
         /// </summary>
-        private static float soundVolume;
+        private static float soundVolume = 1;
 
         [Header("Sound:")]
         public Toggle soundToggle;
@@ -52,7 +52,8 @@ namespace GameGUI{
         /// <summary>
         /// Toggle and slider drive each other: the toggle sets the slider to 0 or 1, and the slider
         /// sets the toggle. Assigning isOn or value with the value already held raises no event in
-        /// Unity UI, so this does not loop.
+        /// Unity UI, so this does not loop. The slider sets the volume before the toggle, so when
+        /// turning the toggle on moves the slider to 1, the volume ends at 1 too.
         /// </summary>
         public void OnMusicToggle(bool _value) {
             musicTextOff.SetActive(!_value);
@@ -61,13 +62,13 @@ namespace GameGUI{
         }
         
         public void OnMusicSlider(float _value) {
+            backgroundSound.volume = _value;
             if (_value == 0){
                 musicToggle.isOn = false;
             }
             else{
                 musicToggle.isOn = true;
             }
-            backgroundSound.volume = _value;
         }
 
         public void OnSoundToggle(bool _value) {
@@ -81,18 +82,18 @@ namespace GameGUI{
         /// controlled separately.
         /// </summary>
         public void OnSoundSlider(float _value) {
-            if (_value == 0){
-                soundToggle.isOn = false;
-            }
-            else{
-                soundToggle.isOn = true;
-            }
             soundVolume = _value;
             btnClick.volume = _value;
             foreach (AudioSource go in airplanes){
                 go.volume = _value;
             }
             alerts.volume = _value;
+            if (_value == 0){
+                soundToggle.isOn = false;
+            }
+            else{
+                soundToggle.isOn = true;
+            }
         }
 
         public void OnResumeBtn() {
