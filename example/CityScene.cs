@@ -186,6 +186,7 @@ public static partial class CityScene
             "TotalCriminality", "CurrentCriminality", "TotalEmployment", "CurrentEmployment" };
         for (int i = 0; i < globalNames.Length; i++) Player.Game.Set(globals, globalNames[i], Label(globalNames[i], debug.transform, 0, 90 - i * 22, "", 260));
 
+        Extras(settings, city.transform);
         // InitGame comes last: its OnEnable sets up the city from the save, or from the start layout.
         Player.Game.Set(initGame, "mPopulation", population);
         Player.Game.Set(initGame, "mHappiness", indicators[0]);
