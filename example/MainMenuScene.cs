@@ -36,6 +36,12 @@ public static class MainMenuScene
         fsm.Fsm.AddState("SwitchToMenu", menu);
         fsm.Fsm.StartState = "Loading";
 
+        // The menu's music, kept across scene loads: one per id survives each return to the menu.
+        AudioSource music = Add<DontDestroyGO>(new GameObject("MenuMusic", typeof(AudioSource)), "id", "MenuMusic").GetComponent<AudioSource>();
+        music.clip = AudioClip.Create("MenuMusic", 60 * 44100, 1, 44100, false);
+        music.loop = true;
+        music.Play();
+
         // The intro: a few seconds of a blank clip, the preview image over it, the close button.
         GameObject intro = Ui("Intro", menu.transform, 0, 0, 1280, 720);
         GameObject profile = Ui("Profile", menu.transform, 0, 0, 1280, 720);
@@ -64,6 +70,10 @@ public static class MainMenuScene
         GameObject flagButton = Ui("LanguageBtn", profile.transform, 500, 250, 80, 60);
         Image("Flag", flagButton.transform, 0, 0, 80, 60);
         flagButton.AddComponent<LanguageBtn>();
+
+        // Reset hides the loading, the intro and the profile, then shows the profile (the third).
+        resetCanvas reset = Add<resetCanvas>(menu, "Canvases", new System.Collections.Generic.List<GameObject> { loadingWindow, intro, profile });
+        Button("Reset", menu.transform, -560, 300, reset.reset, null, 100);
 
         // The buttons that start the city: a new game clears the save first, continue keeps it.
         Localized(Button("NewGame", profile.transform, -150, 100, () => { LoadManager.ClearSavedData(); SceneManager.LoadScene("City"); }, null, 200), "menu_new_game");
