@@ -69,7 +69,8 @@ public class CityTests
         using (Session s = new Session())
         {
             // The Tree is at (588, 465) on screen; HouseMedium6 at (664, 93), outside the info window.
-            string o = s.Play("frames 2; drag left 588 465 615 465 4; drag left 588 465 588 465 16; press StatisticsPanelBtn; tapon City/Tree; "
+            // The orbit camera is off, so the drags do not pan.
+            string o = s.Play("frames 2; enable Main Camera CameraOrbit off; drag left 588 465 615 465 4; drag left 588 465 588 465 16; press StatisticsPanelBtn; tapon City/Tree; "
                 + "press StatisticsPanel/Close; show Panels; drag left 588 465 600 465 4; tapon City/HouseMedium6; show Panels/AssetInfo/Name", Play);
             Assert.Contains("Panels\nName  \"Trees\"\n", o);
         }
