@@ -187,9 +187,10 @@ public static partial class CityScene
         string[] globalNames = { "TotalPopulation", "TotalPollution", "TotalPopulationReduction", "TotalHappiness", "TotalUnhappiness",
             "TotalCriminality", "CurrentCriminality", "TotalEmployment", "CurrentEmployment" };
         for (int i = 0; i < globalNames.Length; i++) Player.Game.Set(globals, globalNames[i], Label(globalNames[i], debug.transform, 0, 90 - i * 22, "", 260));
-        CameraParts(cam, goTo, city.transform);
 
+        CameraParts(cam, goTo, city.transform);
         Extras(settings, city.transform);
+
         // InitGame comes last: its OnEnable sets up the city from the save, or from the start layout.
         Player.Game.Set(initGame, "mPopulation", population);
         Player.Game.Set(initGame, "mHappiness", indicators[0]);
