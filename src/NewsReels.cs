@@ -43,7 +43,7 @@ public class NewsReels : MonoBehaviour {
 	public void Init() {
 		Instance = this;
 
-		// The comparer never reports "greater", so each new key goes to the front of the list;
+		// The comparer never reports "greater", so each new key goes to the end of the list;
 		// Update moves the shown story to the back.
 		stories = new SortedList<int, NewsReels_Data>( new NewAtEnd() );
 		fillerStories = new Stack<int>();
@@ -126,8 +126,11 @@ public class NewsReels : MonoBehaviour {
 	}
 
 	public void RemoveStory( int _instanceId ) {
-		if ( stories.ContainsKey( _instanceId ) )
-			stories.Remove( _instanceId );
+		// The comparer keeps insertion order, so the key is found by a linear search: a binary
+		// search (ContainsKey, Remove) misses most keys.
+		int index = new List<int>( stories.Keys ).IndexOf( _instanceId );
+		if ( index >= 0 )
+			stories.RemoveAt( index );
 
 		// Below two stories a filler is added back.
 		if ( stories.Count < 2 )

@@ -568,6 +568,8 @@ namespace Assets {
                 }
 
                 string translationTerm = selectedAlert.GetComponent<I2.Loc.Localize>().Term;
+                // An alert that is still on replaces its story instead of adding another.
+                NewsReels.Instance.RemoveStory(mNewsStoryId);
                 mNewsStoryId = NewsReels.Instance.AddStory(translationTerm, transform);
                 mInstantiatedAlert.SetActive(true);
             }
