@@ -239,12 +239,14 @@ public static partial class CityScene
         GameObject congrats = Window("CongratsWindow", sCanvas, 500, 300);
         Term("Message", congrats.transform, 0, 60, "year_congrats", 400);
         Text congratsYear = Label("Year", congrats.transform, 0, 0, "", 100);
-        // The next year starts from the save: InitGame is set up again, then the year's special offer shows.
+        // The next year starts from the save: the city's levels and budgets are set up again (InitGame
+        // stays enabled: its OnDisable drops the budget the panels hold, its OnEnable restarts the news
+        // reel), the statistics and score follow, then the year's special offer shows.
         Button("Continue", congrats.transform, 0, -100, () =>
         {
             congrats.SetActive(false);
-            _initGame.enabled = false;
-            _initGame.enabled = true;
+            _initGame.CalculateBudgets(true);
+            _statistics.UpdateTotalBudget();
             next.ShowSpecialAlert();
         });
         GameObject failure = Window("FailureWindow", sCanvas, 500, 300);
