@@ -49,7 +49,7 @@ public class NewsReels : MonoBehaviour {
 			foreach ( NewsReels_TextElem mono in activeMono )
 				mono.gameObject.SetActive( false );
 
-		// The comparer never reports "greater", so each new key goes to the front of the list;
+		// The comparer never reports "greater", so each new key goes to the end of the list;
 		// Update moves the shown story to the back.
 		stories = new SortedList<int, NewsReels_Data>( new NewAtEnd() );
 		fillerStories = new Stack<int>();

@@ -57,9 +57,11 @@ namespace GameGUI {
         }
 
         /// <summary>
-        /// Rebuilds every slider from the saved budget each time the panel opens.
+        /// Rebuilds every slider from the saved budget each time the panel opens. The budget is
+        /// fetched again, as a new year sets up a new one.
         /// </summary>
         void OnEnable () {
+            mBudget = Budget.getInstance();
             // Format "0,, M" divides by a million: 12,400,000 shows as "12 M".
             mTaxRevenue.text	= "€ " + mBudget.mTotalIncomes.ToString( "0,, M" );
             mReserveBudget.text = "€ " + mBudget.mReserveBudget.ToString( "0,, M" );
