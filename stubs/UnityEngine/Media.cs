@@ -46,7 +46,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour { }
 
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+    public enum WrapMode { Once = 1, Loop = 2 }
 
     public class AnimationClip : Object
     {

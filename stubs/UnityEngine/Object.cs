@@ -50,8 +50,6 @@ namespace UnityEngine
             return clone.GetComponent(_original.GetType()) as T;
         }
 
-        public static T Instantiate<T>(T _original) where T : Object { return Instantiate(_original, null); }
-
         public static T[] FindObjectsOfType<T>()
         {
             List<T> found = new List<T>();
@@ -113,8 +111,6 @@ namespace UnityEngine
             }
             return Coroutines.Start(this, _routine);
         }
-
-        public void StopAllCoroutines() { Coroutines.StopAll(this); }
     }
 
     public sealed class GameObject : Object
@@ -126,8 +122,6 @@ namespace UnityEngine
         internal bool mDontDestroy;
         public string tag = "Untagged";
         public int layer;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string _name, params Type[] _components)
         {
@@ -235,8 +229,6 @@ namespace UnityEngine
             }
             return default(T);
         }
-
-        public T[] GetComponents<T>() { return mComponents.OfType<T>().ToArray(); }
     }
 
     public sealed class Coroutine

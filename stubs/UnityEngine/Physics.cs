@@ -141,7 +141,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
 
         /// <summary>The enabled camera tagged MainCamera.</summary>
         public static Camera main

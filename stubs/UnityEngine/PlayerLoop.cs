@@ -177,7 +177,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get { return 0.02f; } }
         public static float time { get { return PlayerLoop.sFrame * 0.02f; } }
-        public static int frameCount { get { return PlayerLoop.sFrame; } }
     }
 
     public static class Screen

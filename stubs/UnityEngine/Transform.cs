@@ -42,8 +42,6 @@ namespace UnityEngine
             mParent.mChildren.Add(this);
         }
 
-        public int GetSiblingIndex() { return mParent == null ? 0 : mParent.mChildren.IndexOf(this); }
-
         /// <summary>Finds a child by name, or a descendant by a path such as "a/b".</summary>
         public Transform Find(string _path)
         {
@@ -76,8 +74,6 @@ namespace UnityEngine
             get { return mParent == null ? mLocalPosition : mParent.position + mParent.rotation * mLocalPosition; }
             set { mLocalPosition = mParent == null ? value : Quaternion.Inverse(mParent.rotation) * (value - mParent.position); }
         }
-
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         internal void CopyTo(Transform _other)
         {

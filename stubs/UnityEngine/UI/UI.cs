@@ -31,8 +31,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class RawImage : Graphic { }
-
     /// <summary>A control the pointer and the keyboard can select; navigation finds the nearest one below.</summary>
     public class Selectable : Behaviour
     {
@@ -125,7 +123,6 @@ namespace UnityEngine.UI
     public class HorizontalLayoutGroup : Behaviour
     {
         public RectOffset padding = new RectOffset();
-        public float spacing;
 
         /// <summary>Places the active children left to right, starting padding.left from the left edge.</summary>
         internal void Layout()
@@ -136,7 +133,7 @@ namespace UnityEngine.UI
             {
                 if (!child.gameObject.activeSelf || !(child is RectTransform c)) continue;
                 c.localPosition = new Vector3(x + c.sizeDelta.x / 2, c.localPosition.y, c.localPosition.z);
-                x += c.sizeDelta.x + spacing;
+                x += c.sizeDelta.x;
             }
         }
 
