@@ -92,7 +92,6 @@ namespace UnityEngine
                 mEnabled = value;
                 if (mAwakened && mGameObject.activeInHierarchy && !PlayerLoop.sLoading)
                     PlayerLoop.Send(this, value ? "OnEnable" : "OnDisable");
-                if (!value && mGameObject.activeInHierarchy) PlayerLoop.OnDisabled(this);
             }
         }
         public bool isActiveAndEnabled { get { return mEnabled && mGameObject.activeInHierarchy; } }
@@ -367,7 +366,7 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in Fields(from.GetType()))
             {
-                if (!Serialized(f) || f.DeclaringType == typeof(Behaviour) && f.Name != "mEnabled" || f.DeclaringType == typeof(MonoBehaviour)) continue;
+                if (!Serialized(f) || f.DeclaringType == typeof(MonoBehaviour)) continue;
                 object v = f.GetValue(from);
                 if (v is Array a) v = a.Clone();
                 else if (v is Events.UnityEventBase e) v = e.CloneEvent();

@@ -68,13 +68,8 @@ namespace UnityEngine
             foreach (Component c in _go.mComponents.ToArray())
             {
                 if (c is Behaviour b && b.enabled && c.mAwakened) Send(c, "OnDisable");
-                if (c is Behaviour d) OnDisabled(d);
+                if (c is MonoBehaviour m) Coroutines.StopAll(m);
             }
-        }
-
-        internal static void OnDisabled(Behaviour _b)
-        {
-            if (_b is MonoBehaviour m && !_b.gameObject.activeInHierarchy) Coroutines.StopAll(m);
         }
 
         /// <summary>Enabled behaviours of active objects: the scripts, and the engine's own that play over time.</summary>
