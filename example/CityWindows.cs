@@ -54,27 +54,29 @@ public static partial class CityScene
         settings.alerts = Audio(Obj("AlertSound", sounds.transform, Vector3.zero), "Alert", 1);
         settings.backgroundSound.Play();
 
-        settings.musicToggle = Ui("MusicToggle", w.transform, -200, 100, 40, 40, typeof(Image), typeof(Toggle)).GetComponent<Toggle>();
-        settings.musicSlider = Slider("MusicSlider", w.transform, 50, 100);
-        settings.musicSlider.value = 1;
-        settings.musicTextOn = Label("MusicOn", w.transform, -140, 100, "On", 60).gameObject;
-        settings.musicTextOff = Label("MusicOff", w.transform, -140, 100, "Off", 60).gameObject;
-        settings.musicTextOff.SetActive(false);
-        UnityEventTools.AddPersistentListener(settings.musicToggle.onValueChanged, settings.OnMusicToggle);
-        UnityEventTools.AddPersistentListener(settings.musicSlider.onValueChanged, settings.OnMusicSlider);
-
-        settings.soundToggle = Ui("SoundToggle", w.transform, -200, 0, 40, 40, typeof(Image), typeof(Toggle)).GetComponent<Toggle>();
-        settings.soundSlider = Slider("SoundSlider", w.transform, 50, 0);
-        settings.soundSlider.value = 1;
-        settings.soundTextOn = Label("SoundOn", w.transform, -140, 0, "On", 60).gameObject;
-        settings.soundTextOff = Label("SoundOff", w.transform, -140, 0, "Off", 60).gameObject;
-        settings.soundTextOff.SetActive(false);
-        UnityEventTools.AddPersistentListener(settings.soundToggle.onValueChanged, settings.OnSoundToggle);
-        UnityEventTools.AddPersistentListener(settings.soundSlider.onValueChanged, settings.OnSoundSlider);
+        (settings.musicToggle, settings.musicSlider, settings.musicTextOn, settings.musicTextOff) =
+            VolumeControls("Music", w.transform, 100, settings.OnMusicToggle, settings.OnMusicSlider);
+        (settings.soundToggle, settings.soundSlider, settings.soundTextOn, settings.soundTextOff) =
+            VolumeControls("Sound", w.transform, 0, settings.OnSoundToggle, settings.OnSoundSlider);
 
         Button("Resume", w.transform, -100, -120, settings.OnResumeBtn);
         Button("MainMenu", w.transform, 100, -120, settings.OnMainMenuBtn);
         return settings;
+    }
+
+    /// <summary>A toggle and a slider (both at full) that call the settings, and the On/Off texts beside them.</summary>
+    static (Toggle, Slider, GameObject, GameObject) VolumeControls(string _name, Transform _window, float _y,
+        UnityEngine.Events.UnityAction<bool> _onToggle, UnityEngine.Events.UnityAction<float> _onSlider)
+    {
+        Toggle toggle = Ui(_name + "Toggle", _window, -200, _y, 40, 40, typeof(Image), typeof(Toggle)).GetComponent<Toggle>();
+        Slider slider = Slider(_name + "Slider", _window, 50, _y);
+        slider.value = 1;
+        GameObject on = Label(_name + "On", _window, -140, _y, "On", 60).gameObject;
+        GameObject off = Label(_name + "Off", _window, -140, _y, "Off", 60).gameObject;
+        off.SetActive(false);
+        UnityEventTools.AddPersistentListener(toggle.onValueChanged, _onToggle);
+        UnityEventTools.AddPersistentListener(slider.onValueChanged, _onSlider);
+        return (toggle, slider, on, off);
     }
 
     static StatisticsPanel StatisticsWindow(Transform _parent, InitGame _initGame, Text _year, Text _score, out Text _yearStats)
