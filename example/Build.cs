@@ -88,8 +88,13 @@ public static class Build
 
     public static T Add<T>(GameObject _go, params object[] _fields) where T : Component
     {
-        T c = _go.AddComponent<T>();
-        for (int i = 0; i < _fields.Length; i += 2) Player.Game.Set(c, (string)_fields[i], _fields[i + 1]);
-        return c;
+        return Wire(_go.AddComponent<T>(), _fields);
+    }
+
+    /// <summary>Sets serialized fields by name and value pairs, as the Inspector would.</summary>
+    public static T Wire<T>(T _component, params object[] _fields)
+    {
+        for (int i = 0; i < _fields.Length; i += 2) Player.Game.Set(_component, (string)_fields[i], _fields[i + 1]);
+        return _component;
     }
 }

@@ -192,16 +192,11 @@ public static partial class CityScene
         Extras(settings, city.transform);
 
         // InitGame comes last: its OnEnable sets up the city from the save, or from the start layout.
-        Player.Game.Set(initGame, "mPopulation", population);
-        Player.Game.Set(initGame, "mHappiness", indicators[0]);
-        Player.Game.Set(initGame, "mEmployment", indicators[1]);
-        Player.Game.Set(initGame, "mPolution", indicators[2]);
-        Player.Game.Set(initGame, "mCriminality", indicators[3]);
-        Player.Game.Set(initGame, "mTraffic", indicators[4]);
+        Wire(initGame, "mPopulation", population, "mHappiness", indicators[0], "mEmployment", indicators[1],
+            "mPolution", indicators[2], "mCriminality", indicators[3], "mTraffic", indicators[4]);
         initGame.mLocalizationAlerts = new[] { Message(alertWindow), Message(specialWindow), noFunds.transform.Find("Message").GetComponent<Localize>() };
         initGame.mNewsReels = news;
-        Player.Game.Set(initGame, "mCustomizeModelSub", avatar);
-        Player.Game.Set(initGame, "mStatisticiPanelRef", statistics);
+        Wire(initGame, "mCustomizeModelSub", avatar, "mStatisticiPanelRef", statistics);
         initGame.enabled = true;
 
         // A new game starts the task points at 0; a continued one gets them back.

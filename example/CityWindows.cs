@@ -260,21 +260,12 @@ public static partial class CityScene
         GameObject storm = Player.Game.Prefab("Storm");
         Audio(Obj("Clouds", storm.transform, new Vector3(0, 50, 0)), "Thunder", 8, true).Play();
 
-        Player.Game.Set(next, "mSettings", _settings);
-        Player.Game.Set(next, "mStatisticsPanel", _statistics);
-        Player.Game.Set(next, "mBalancePanel", _balance);
-        Player.Game.Set(next, "mYearText", _year);
-        Player.Game.Set(next, "mYearTextStats", _yearStats);
-        Player.Game.Set(next, "mCongratsYear", congratsYear);
-        Player.Game.Set(next, "mMainCamera", _camera);
-        Player.Game.Set(next, "mCity", _city);
-        Player.Game.Set(next, "mStormPrefab", storm);
-        Player.Game.Set(next, "mCongratsWindow", congrats);
-        Player.Game.Set(next, "mFailureWindow", failure);
-        Player.Game.Set(next, "mGameWonWindow", won);
-        Player.Game.Set(next, "mGUIMenu", sCanvas.Find("TopBar").gameObject);
-        Player.Game.Set(next, "mInitGame", _initGame);
-        Player.Game.Set(next, "mSpecialAssets", _specials);
+        Wire(next,
+            "mSettings", _settings, "mStatisticsPanel", _statistics, "mBalancePanel", _balance,
+            "mYearText", _year, "mYearTextStats", _yearStats, "mCongratsYear", congratsYear,
+            "mMainCamera", _camera, "mCity", _city, "mStormPrefab", storm,
+            "mCongratsWindow", congrats, "mFailureWindow", failure, "mGameWonWindow", won,
+            "mGUIMenu", sCanvas.Find("TopBar").gameObject, "mInitGame", _initGame, "mSpecialAssets", _specials);
         return next;
     }
 
