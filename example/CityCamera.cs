@@ -14,8 +14,8 @@ public static partial class CityScene
     /// </summary>
     static void CameraParts(GameObject _cam, GoToAction _goTo, Transform _city)
     {
-        // Both pans keep within their limits.
-        Player.Game.Set(_cam.AddComponent<CameraOrbit>(), "mArePanBoundaries", true);
+        // Both pans keep within their limits; the orbit's mouse turn runs at the rate of its tilt.
+        Add<CameraOrbit>(_cam, "mArePanBoundaries", true, "mMouseRotateSpeed", 200f);
         PanAction pan = _cam.AddComponent<PanAction>();
         pan.mAreBoundaries = true;
         foreach (Behaviour action in new Behaviour[] { pan, _cam.AddComponent<ZoomAction>(), _cam.AddComponent<RotateTiltAction>() })

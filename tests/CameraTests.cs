@@ -20,8 +20,8 @@ public class CameraTests
                 + Twist + "touch 540 300 740 300 to 540 400 740 400; inspect Main Camera", "City");
             string[] cam = After(o, "Main Camera");
             Assert.Contains("position (134.38, 200.00, -29.62)", cam[0]);
-            Assert.Contains("position (134.38, 141.00, -29.62), localPosition (134.38, 141.00, -29.62), eulerAngles (30.00, 314.90, 0.00)", cam[1]);
-            Assert.Contains("position (134.38, 142.00, -29.62), localPosition (134.38, 142.00, -29.62), eulerAngles (42.00, 17.73, 0.00)", cam[2]);
+            Assert.Contains("position (134.38, 141.00, -29.62), localPosition (134.38, 141.00, -29.62), eulerAngles (30.00, 115.00, 0.00)", cam[1]);
+            Assert.Contains("position (134.38, 142.00, -29.62), localPosition (134.38, 142.00, -29.62), eulerAngles (42.00, 177.83, 0.00)", cam[2]);
         }
     }
 

@@ -52,7 +52,9 @@ public class MainMenuTests
             Assert.Contains("NameLabel  \"Nume\"", shows[3]);
             Assert.Contains("Flag  sprite ro", shows[3]);
             Assert.Equal("ro", s.Pref("Save_Language"));
-            Assert.Contains("Flag  sprite ro", s.Play("wait 6; show Flag"));
+            string next = s.Play("wait 6; show Profile");
+            Assert.Contains("Flag  sprite ro", next);
+            Assert.Contains("NameLabel  \"Nume\"", next);
         }
     }
 }

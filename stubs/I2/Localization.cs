@@ -1,6 +1,7 @@
 // Stand-in for I2 Localization: the terms come from Resources/I2Languages.csv (a Key column, then
 // one column per language code). Localize puts the translation into the Text on its object; every
-// enabled one is localized again when the language changes.
+// enabled one is localized again when the language changes. The chosen language is kept in
+// PlayerPrefs, and the next start begins in it.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -11,11 +12,12 @@ namespace I2.Loc
 {
     public static class LocalizationManager
     {
+        const string cLanguageKey = "I2_CurrentLanguage";
         static string sLanguage;
         static Dictionary<string, Dictionary<string, string>> sTerms;
         static List<string> sLanguages;
 
-        /// <summary>The language terms are answered in; at first the file's first language.</summary>
+        /// <summary>The language terms are answered in; at first the one last set, else the file's first.</summary>
         public static string CurrentLanguageCode
         {
             get { Load(); return sLanguage; }
@@ -24,6 +26,7 @@ namespace I2.Loc
                 Load();
                 if (!sLanguages.Contains(value) || sLanguage == value) return;
                 sLanguage = value;
+                PlayerPrefs.SetString(cLanguageKey, value);
                 foreach (Localize l in Object.FindObjectsOfType<Localize>())
                     if (l.enabled) l.OnLocalize(true);
             }
@@ -46,7 +49,8 @@ namespace I2.Loc
             if (csv == null) { Debug.LogError("I2Languages.csv not found"); return; }
             List<List<string>> rows = ParseCsv(csv.text);
             sLanguages = rows[0].Skip(1).ToList();
-            sLanguage = sLanguages.FirstOrDefault();
+            string saved = PlayerPrefs.GetString(cLanguageKey);
+            sLanguage = sLanguages.Contains(saved) ? saved : sLanguages.FirstOrDefault();
             foreach (List<string> row in rows.Skip(1))
             {
                 if (row.Count == 0 || row[0].Length == 0) continue;
