@@ -242,9 +242,8 @@ public class CameraOrbit : MonoBehaviour
 
             if (mCanTilt && Mathf.Abs(axisY) >= mMouseRotateSensibility)
             {
-                // This uses the touch speed (mTouchRotateSpeed, default 200) for mouse tilt, while
-                // turning below uses mMouseRotateSpeed.
-                tiltAngle = Mathf.Clamp(tiltAngle + axisY * mTouchRotateSpeed * Time.deltaTime, mMinTilt, mMaxTilt);
+                // Mouse tilt uses mMouseRotateSpeed, as turning below does.
+                tiltAngle = Mathf.Clamp(tiltAngle + axisY * mMouseRotateSpeed * Time.deltaTime, mMinTilt, mMaxTilt);
             }
 
             float turnAngle = this.transform.localEulerAngles.y;

@@ -56,7 +56,7 @@ public class CustomizeModelSub : MonoBehaviour {
 		_mat.SetColor( "_Color", _colorInfo.albedo );
 		_mat.SetFloat( "_Metallic", _colorInfo.metallic );
 		_mat.SetFloat( "_Glossiness", _colorInfo.smoth );
-		_mat.SetColor( "_EmissioNColor", _colorInfo.color );
+		_mat.SetColor( "_EmissionColor", _colorInfo.color );
 	}
 
 	public void OnHairChange( int _dir ) {

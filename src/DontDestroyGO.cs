@@ -19,18 +19,20 @@ public class DontDestroyGO : MonoBehaviour
 	}
 
         // A later object whose id is already registered destroys itself, so the first one is kept
-        // across loads.
+        // across loads. The id is registered here, so a second object of the same scene sees it.
         if (itemLists.IndexOf(id) != -1)
         {
             Destroy(this.gameObject);
 
         }
+        else
+        {
+            itemLists.Add(id);
+        }
 
     }
     void Start()
     {
-        // The id is registered in Start, after the Awake check has run.
-        itemLists.Add(id);
         DontDestroyOnLoad(this.gameObject);
     }
 

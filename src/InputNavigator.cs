@@ -42,7 +42,7 @@ public class InputNavigator : MonoBehaviour {
         if (_keyDown)
         {
             // Tab follows the Down link in each Selectable's navigation, not the on-screen order.
-            Selectable next = system.currentSelectedGameObject.GetComponent<Selectable>().FindSelectableOnDown();
+            Selectable next = system.currentSelectedGameObject == null ? null : system.currentSelectedGameObject.GetComponent<Selectable>().FindSelectableOnDown();
             if (next != null)
             {
                 InputField inputfield = next.GetComponent<InputField>();
@@ -53,8 +53,8 @@ public class InputNavigator : MonoBehaviour {
             }
             else 
             {
-                // When nothing is below, selection wraps back to the EventSystem's first selected
-                // object.
+                // When nothing is below, or nothing is selected, selection goes back to the
+                // EventSystem's first selected object.
                 system.SetSelectedGameObject(system.firstSelectedGameObject, new BaseEventData(system));
             }
         }

@@ -35,7 +35,8 @@ public class VideoStartControl : MonoBehaviour
     IEnumerator StartVideo()
     {
         videoPlayerRef.Prepare();
-        yield return videoPlayerRef.isPrepared;
+        while (!videoPlayerRef.isPrepared)
+            yield return null;
         videoPlayerRef.Play();
         yield return new WaitForSeconds(1f);
         preview.enabled = false;

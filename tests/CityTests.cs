@@ -82,13 +82,14 @@ public class CityTests
         using (Session s = new Session())
         {
             string o = s.Play("frames 2; tapon City/Tree; press AssetInfo/Pay; frames 5; inspect City/Tree/BuildAnimation(Clone); inspect City/Tree/BuildMovie(Clone); "
-                + "wait 13.5; show City/Tree; wait 1; show City/Tree; wait 3; show City/Tree; show TopBar/Pollution; press StatisticsPanelBtn; show StatisticsPanel/Tourism; "
+                + "wait 13.5; show City/Tree; wait 1; show City/Tree; wait 3; show City/Tree; show TopBar/Pollution; show CurrentEmployment; press StatisticsPanelBtn; show StatisticsPanel/Tourism; "
                 + "press StatisticsPanel/Close; tapon City/Hospital; press AssetInfo/Pay; show NoFundsWindow; show City/Hospital", Play);
             Assert.Contains("Animation: Build Once playing", o);
             Assert.Contains("VideoPlayer: playing", o);
             Assert.Contains("Tree\n  Level0\n  BuildAnimation(Clone)\n  BuildMovie(Clone)\nTree\n  Level1\n  BuildAnimation(Clone)\n  BuildMovie(Clone)\nTree\n  Level1\nPollution", o);
             Assert.Contains("ProcentTxt  \"94%\"", o);
             Assert.Contains("labelStat2  \"0.34 M\"", o);
+            Assert.Contains("CurrentEmployment  \"96,271\"", o); // the Tree employs its 133 people of level 1, not 66
             Assert.Contains("Message  \"Not enough funds\"", o);
             Assert.Contains("Hospital\n  Level0\n", o);
         }

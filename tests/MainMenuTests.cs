@@ -42,11 +42,12 @@ public class MainMenuTests
     {
         using (Session s = new Session())
         {
-            string o = s.Play("wait 6; type NameInput ab; show Profile; type NameInput abc; show Profile; press Accept; key Tab; show CityInput; key Tab; show NameInput; press ro; show Profile");
+            string o = s.Play("wait 6; key Tab; show NameInput; type NameInput ab; show Profile; type NameInput abc; show Profile; press Accept; key Tab; show CityInput; key Tab; show NameInput; press ro; show Profile");
             string[] shows = o.Split("Profile\n");
             Assert.DoesNotContain("Accept", shows[1]);
             Assert.Contains("Accept", shows[2]);
             Assert.Equal("abc", s.Pref("Save_Username"));
+            Assert.Contains("NameInput  input \"\"  (selected)", o); // Tab with nothing selected goes to the first field
             Assert.Contains("CityInput  input \"\"  (selected)", o);
             Assert.Contains("NameInput  input \"abc\"  (selected)", o);
             Assert.Contains("NameLabel  \"Nume\"", shows[3]);

@@ -147,12 +147,15 @@ public class PanelTests
     {
         using (Session s = new Session())
         {
-            string[] o = s.Play("frames 1; inspect DebugBudgetProps; show GlobalParamsDebug; press StatisticsPanelBtn; slide TaxSlider 0.1; inspect DebugBudgetProps; show GlobalParamsDebug", "City").Split("GlobalParamsDebug\n");
+            string[] o = s.Play("frames 1; inspect DebugBudgetProps; show GlobalParamsDebug; press StatisticsPanelBtn; slide TaxSlider 0.1; inspect DebugBudgetProps; show GlobalParamsDebug; "
+                + "press Close; press BalancePanelBtn; slide Business/Slider 0; show TotalPollution", "City").Split("GlobalParamsDebug\n");
             Assert.Contains("mTotalIncome_TaxLevel = \"41,945,980, 0.05\"", o[0]);
             Assert.Contains("TotalPopulation  \"146,400\"", o[1]);
             Assert.Contains("TotalUnhappiness  \"89,998\"", o[1]);
             Assert.Contains("mTotalIncome_TaxLevel = \"75,260,500, 0.1\"", o[1]);
             Assert.Contains("TotalUnhappiness  \"8,333\"", o[2]);
+            // Unpaid polluters grow their pollution, and the total rises by the growth.
+            Assert.Contains("TotalPollution  \"241,787\"", o[2]);
         }
     }
 }

@@ -40,11 +40,11 @@ public class SettingsTests
             Assert.Contains("SoundSlider  slider 0 (0..1)", shows[1]);
             Assert.Contains("SoundOff  \"Off\"", shows[1]);
             Assert.Contains("AudioSource: stopped, volume 0, clip Alert", shows[1]);
-            // Sliding up from 0 turns the toggle on, which moves the slider to 1: the volume follows it.
+            // Sliding up from 0 turns the toggle on, and the slider and the volume keep the value slid to.
             Assert.Contains("SoundToggle  toggle on", shows[2]);
             Assert.Contains("SoundOn  \"On\"", shows[2]);
-            Assert.Contains("SoundSlider  slider 1 (0..1)", shows[2]);
-            Assert.Contains("AudioSource: stopped, volume 1, clip Alert", shows[2]);
+            Assert.Contains("SoundSlider  slider 0.5 (0..1)", shows[2]);
+            Assert.Contains("AudioSource: stopped, volume 0.5, clip Alert", shows[2]);
             Assert.Contains("SoundSlider  slider 0.3 (0..1)", shows[2]);
             Assert.Contains("AudioSource: stopped, volume 0.3, clip Alert", shows[2]);
         }

@@ -173,7 +173,7 @@ namespace Assets {
                 ShouldReset = false;
             }
 
-            // Employment is the value set by InitAssetProps for the level at that time.
+            // Employment is the value set for the current level by InitAssetProps or an upgrade.
             sCurrentEmployment += mEmployment;
 
             mMaintenance = mUpgradesCosts[mLevel] * sMaintenanceFactor;
@@ -264,6 +264,7 @@ namespace Assets {
 				mHappiness = mPeople [mLevel] * sHappinessFactor;
 				mCriminality = mPeople [mLevel] * sCrimeFactor;
 				mPollution = mPeople[mLevel] *sPollutionFactor;
+				mEmployment = this is HouseAsset? 0: mPeople[mLevel];
 
 				// Only the difference between the new and old level is added, so the domain totals
 				// stay consistent without a full recalculation.
@@ -380,6 +381,7 @@ namespace Assets {
                 mHappiness = mPeople[mLevel] * sHappinessFactor;
                 mCriminality = mPeople[mLevel] * sCrimeFactor;
                 mPollution = mPeople[mLevel] * sPollutionFactor;
+                mEmployment = this is HouseAsset? 0: mPeople[mLevel];
 
                 DomainIncome += mIncome[mLevel] - mIncome[mLevel - 1];
                 DomainExpense += mMaintenance - mUpgradesCosts[mLevel - 1] * sMaintenanceFactor;

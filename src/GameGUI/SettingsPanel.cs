@@ -50,15 +50,17 @@ namespace GameGUI{
         }
 
         /// <summary>
-        /// Toggle and slider drive each other: the toggle sets the slider to 0 or 1, and the slider
-        /// sets the toggle. Assigning isOn or value with the value already held raises no event in
-        /// Unity UI, so this does not loop. The slider sets the volume before the toggle, so when
-        /// turning the toggle on moves the slider to 1, the volume ends at 1 too.
+        /// Toggle and slider drive each other: the toggle sets the slider to 0, or to 1 when it was
+        /// at 0, and the slider sets the toggle, so a slider moved up from 0 keeps its value.
+        /// Assigning isOn or value with the value already held raises no event in Unity UI, so this
+        /// does not loop. The slider sets the volume before the toggle, so when turning the toggle
+        /// on moves the slider to 1, the volume ends at 1 too.
         /// </summary>
         public void OnMusicToggle(bool _value) {
             musicTextOff.SetActive(!_value);
             musicTextOn.SetActive(_value);
-            musicSlider.value = _value ? 1 : 0;
+            if (!_value || musicSlider.value == 0)
+                musicSlider.value = _value ? 1 : 0;
         }
         
         public void OnMusicSlider(float _value) {
@@ -74,7 +76,8 @@ namespace GameGUI{
         public void OnSoundToggle(bool _value) {
             soundTextOff.SetActive(!_value);
             soundTextOn.SetActive(_value);
-            soundSlider.value = _value ? 1 : 0;
+            if (!_value || soundSlider.value == 0)
+                soundSlider.value = _value ? 1 : 0;
         }
 
         /// <summary>
