@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 14 to 17: the orbit camera, the camera actions, go-to and the compass.</summary>
+/// <summary>The orbit camera, the camera actions, go-to and the compass.</summary>
 public class CameraTests
 {
     const string Twist = "touch 640 160 640 560 to 674.73 163.04 605.27 556.96; ";

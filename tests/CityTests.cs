@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>Jobs 1 to 6 and the avatar of job 19, played in the City scene.</summary>
+/// <summary>The City scene: new game, resume, inspect, upgrade, alerts, special buildings and the avatar.</summary>
 public class CityTests
 {
     const string Play = "City";

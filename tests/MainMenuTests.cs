@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Jobs 18 and 19 (the menu's part): loading, intro, name, Tab and language.</summary>
+/// <summary>The main menu: loading, intro, name, Tab and language.</summary>
 public class MainMenuTests
 {
     [Fact]

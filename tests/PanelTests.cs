@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>Jobs 7 to 13: tax, budget split, next year, tasks, map, news ticker, debug views.</summary>
+/// <summary>The City scene's panels: tax, budget split, next year, tasks, map, news ticker, debug views.</summary>
 public class PanelTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 20 and 21: settings and sound, popups and windows.</summary>
+/// <summary>Settings and sound, popups and windows.</summary>
 public class SettingsTests
 {
     [Fact]

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Job 22: the VR cursor enters, submits and leaves a button; the Vector4 surrogate round trip.</summary>
+/// <summary>UI Extensions: the VR cursor enters, submits and leaves a button; the Vector4 surrogate round trip.</summary>
 public class UIExtensionsTests
 {
     [Fact]
