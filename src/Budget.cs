@@ -66,9 +66,9 @@ public class Budget
     public int mAdministrationAlerts { get; private set; }
     public int mTourismAlerts { get; private set; }
 
-    public float mTaxLevelPercentage = 0.05f;
-    public float mHealthBudgetPercentage = 0.01f, mEducationBudgetPercentage = 0.01f, mCultureBudgetPercentage = 0.01f;
-    public float mBusinessBudgetPercentage = 0.67f, mAdministrationBudgetPercentage = 0.12f, mTourismBudgetPercentage = 0.08f;
+    public float mTaxLevelPercentage = INIT_TAX_LEVEL;
+    public float mHealthBudgetPercentage = HEALTH_INIT_BUDGET_PERCENTAGE, mEducationBudgetPercentage = EDUCATION_INIT_BUDGET_PERCENTAGE, mCultureBudgetPercentage = CULTURE_INIT_BUDGET_PERCENTAGE;
+    public float mBusinessBudgetPercentage = BUSINESS_INIT_BUDGET_PERCENTAGE, mAdministrationBudgetPercentage = ADMINISTRATION_INIT_BUDGET_PERCENTAGE, mTourismBudgetPercentage = TOURISM_INIT_BUDGET_PERCENTAGE;
 
     public float mLeftoverBudget;
 

@@ -13,7 +13,7 @@ public class CameraOrbit : MonoBehaviour
     /// Multiplier applied to the per-frame two-finger twist angle before it is scaled by
     /// mTouchRotateSpeed.
     /// </summary>
-    const float PINCH_TURN_RATIO = 1.5707964f;
+    const float PINCH_TURN_RATIO = Mathf.PI / 2;
 
     [SerializeField] private bool mArePanBoundaries; private bool mDoPan = false;
     private Camera  mCamera;

@@ -51,8 +51,7 @@ public class DebugBudgetProps : MonoBehaviour {
 
         mExpensesBudget = FormatValue( budget.mExpensesBudget );
 
-        // The reserve share is written as a fixed 0.1 rather than read from the budget.
-        mReserveBudget_Percentage = FormatValue( budget.mReserveBudget ) + ", " + 0.1f.ToString();
+        mReserveBudget_Percentage = FormatValue( budget.mReserveBudget ) + ", " + Budget.mReserveBudgetPercentage;
 
         mHealthBudget_Percentage = FormatValue( budget.mHealthBudget ) + ", " + budget.mHealthBudgetPercentage;
         mEducationBudget_Percentage = FormatValue( budget.mEducationBudget ) + ", " + budget.mEducationBudgetPercentage;

@@ -41,7 +41,7 @@ public class InitGame : MonoBehaviour {
         }
         else{
 			// A new game starts at 5% tax, stored as a fraction.
-			mBudget.mTaxLevelPercentage = 0.05f;
+			mBudget.mTaxLevelPercentage = Budget.INIT_TAX_LEVEL;
 		}
 
         CalculateBudgets(true);
