@@ -114,19 +114,19 @@ namespace Assets
             if (!mIsAlertOn)
             {
                 sTotalPollution += mPollution;
-                mPollution *= mNegativePolluterMultiplier[(int)GlobalParameters.sLevel];
+                mPollution *= mNegativePolluterMultiplier[GlobalParameters.sLevel];
                 sTotalPollution -= mPollution;
 
                 // Same pattern for crime: the building's value grows, and the global total falls
                 // by that growth.
                 sCurrentCriminality += mCriminality;
-                mCriminality *= mNegativeCriminalityMultiplier[(int)GlobalParameters.sLevel];
+                mCriminality *= mNegativeCriminalityMultiplier[GlobalParameters.sLevel];
                 sCurrentCriminality -= mCriminality;
             }
             else
             {
                 sCurrentCriminality -= mCriminality;
-                mCriminality *= mPositiveCriminalityMultiplier[(int)GlobalParameters.sLevel];
+                mCriminality *= mPositiveCriminalityMultiplier[GlobalParameters.sLevel];
                 sCurrentCriminality += mCriminality;
             }
         }

@@ -85,7 +85,7 @@ namespace Assets
         {
             get
             {
-                return sCriminalityMultiplier[(int)GlobalParameters.sLevel];
+                return sCriminalityMultiplier[GlobalParameters.sLevel];
             }
         }
 
@@ -111,7 +111,7 @@ namespace Assets
                 // For example, with crime 50 at level 0 it becomes 51, and the global total rises
                 // by 1.
                 sCurrentCriminality -= mCriminality;
-                mCriminality *= sCriminalityMultiplier[(int)GlobalParameters.sLevel];
+                mCriminality *= sCriminalityMultiplier[GlobalParameters.sLevel];
                 sCurrentCriminality += mCriminality;
             }
 

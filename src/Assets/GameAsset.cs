@@ -113,11 +113,10 @@ namespace Assets {
 
         public static void ResetAssetstStats()
         {
-            float defVal = 0f;
-            sCriminalityLevel = defVal;
-            sPollutionLevel = defVal;
-            sEmploymentLevel = defVal;
-            sHappinessLevel = defVal;
+            sCriminalityLevel = 0f;
+            sPollutionLevel = 0f;
+            sEmploymentLevel = 0f;
+            sHappinessLevel = 0f;
             sTotalPopulation = 0f;
             sTotalPollution = 0f;
             sPollutionReduction = 0f;

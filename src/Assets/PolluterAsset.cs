@@ -19,7 +19,7 @@ namespace Assets {
 			if (mIsAlertOn)
 			{
 				sTotalPollution -= mPollution;
-				mPollution *= mPolutionMultiplier[(int)GlobalParameters.sLevel];
+				mPollution *= mPolutionMultiplier[GlobalParameters.sLevel];
 				sTotalPollution += mPollution;
 			}
         }

@@ -67,7 +67,7 @@ namespace Assets {
 			base.InitAssetProps();
 			// The domain is set after the base init, which does not use mDomain.
 			mDomain = Budget.Domain.TOURISM;
-			mHappiness *= mHappinessMultiplier[(int)GlobalParameters.sLevel];
+			mHappiness *= mHappinessMultiplier[GlobalParameters.sLevel];
         }
     }	
 }

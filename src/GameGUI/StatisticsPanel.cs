@@ -55,8 +55,7 @@ namespace GameGUI{
 		/// Writes the rate into the budget, recomputes every asset through InitGame, then redraws.
 		/// </summary>
 		void OnTaxValueChanged() {
-			float val = mTaxSlider.value;
-			mBudget.mTaxLevelPercentage = val;
+			mBudget.mTaxLevelPercentage = mTaxSlider.value;
 			mInitGame.CalculateBudgets();
 			this.UpdatePanel();
 		}
