@@ -43,7 +43,7 @@ public class Compass : MonoBehaviour {
 
         // Check if moved
 		if( mLastNavObjectPosition != mNavObject.position ) {
-			mSetPointerPosition( mNavObject.position.x, mNavObject.position.z );
+			SetPointerPosition( mNavObject.position.x, mNavObject.position.z );
             mLastNavObjectPosition = mNavObject.position;
 		}
 	}
@@ -75,7 +75,7 @@ public class Compass : MonoBehaviour {
         mNavIndicator.transform.localEulerAngles = mMapIndicator.transform.localEulerAngles = new Vector3( 0, 0, -( mNavObject.eulerAngles.y + MINIMAP_ANGLE ) );
 	}
 
-	private void mSetPointerPosition( float _xPos, float _yPos ) {
+	private void SetPointerPosition( float _xPos, float _yPos ) {
 		// World units are divided by 14 to give map pixels, then clamped to the marker bounds:
 		// x=700 gives 50, x=2000 gives 133, clamped to 75.
 		float xClamped = Mathf.Clamp( _xPos / 14, mPointerLimitLeft, mPointerLimitRight );

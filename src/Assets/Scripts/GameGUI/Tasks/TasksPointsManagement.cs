@@ -62,11 +62,11 @@ namespace Assets.Scripts.GameGUI.Tasks{
 
             // The counters are cleared and the year's points are saved before the count-up runs.
             // The animation starts from the number already shown, not from TasksPoints.
-            StoreOldPercentageValues();
+            StoreTasksPoints();
             RefreshTasksPoints();
         }
 
-        void StoreOldPercentageValues() {
+        void StoreTasksPoints() {
             GlobalParameters.SpecialBuildingsNo = 0;
             GlobalParameters.UpgradesBuildingsNo = 0;
             GlobalParameters.SolvedAlertsNo = 0;
