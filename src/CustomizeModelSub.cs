@@ -60,7 +60,7 @@ public class CustomizeModelSub : MonoBehaviour {
 	}
 
 	public void OnHairChange( int _dir ) {
-		// The index is not wrapped; stepping past either end of colorVariants throws.
+		// The ColorSelection setter wraps the index, so stepping past either end cycles round.
 		currentValue.Hair += _dir;
 		SetMaterial( hairMat, colorVariants[ currentValue.Hair ].hair );
 		SavePrefs();

@@ -14,7 +14,7 @@ namespace Utils
     {
         #region Constants
 
-        // pixel density of screen thershold
+        // pixel density of screen thershold: a baseline of 160 dpi, so at 320 dpi 1 dp equals 2 px
         const short MIN_DENSITY_SCREEN = 160;
         // a turn ratio of 90 degrees (PI/2)
         const float PINCH_TURN_RATIO = Mathf.PI / 2;
@@ -23,9 +23,6 @@ namespace Utils
         const float MIN_TURN_ANGLE = 1;
         // the ratio when we increase or decrease the scale
         const float PINCH_RATIO = 1;
-        /// <summary>
-        /// Baseline of 160 dpi: at 320 dpi, 1 dp equals 2 px.
-        /// </summary>
         const float MIN_PINCH_DISTANCE = 2;
         // the ratio when we rotate the view
         const float TILT_RATIO = 3;
